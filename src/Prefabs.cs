@@ -117,7 +117,7 @@ namespace Auriel
             projectile = PrefabAPI.InstantiateClone(Load<GameObject>("RoR2/Base/Commando/FMJRamping.prefab"), "AurielProjectile");
             // Removed so the shot is not pulled back to its owner and simply flies straight until
             // its lifetime ends.
-            UnityEngine.Object.Destroy(projectile.GetComponent<ProjectileDeployToOwner>());
+            UnityEngine.Object.DestroyImmediate(projectile.GetComponent<ProjectileDeployToOwner>());
             ProjectileOverlapAttack newAttack = projectile.GetComponent<ProjectileOverlapAttack>();
             ProjectileController aurielController = projectile.GetComponent<ProjectileController>();
             aurielController.procCoefficient = 1f;
