@@ -1,6 +1,4 @@
 using RoR2;
-using RoR2.Networking;
-using UnityEngine.Networking;
 
 namespace Auriel
 {

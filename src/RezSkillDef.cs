@@ -1,8 +1,6 @@
 using JetBrains.Annotations;
 using RoR2;
 using RoR2.Skills;
-using UnityEngine;
-using UnityEngine.UI;
 
 namespace Auriel
 {

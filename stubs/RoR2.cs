@@ -63,8 +63,3 @@ namespace RoR2.UI
 {
     public class CrosshairController : MonoBehaviour { public SpritePosition[] spriteSpreadPositions = new SpritePosition[1]; public struct SpritePosition { } }
 }
-
-namespace RoR2.Networking
-{
-    public class NetworkManagerSystem { }
-}
