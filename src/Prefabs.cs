@@ -147,7 +147,7 @@ namespace Auriel
             UnityEngine.Object.Destroy(Crosshair.GetComponent<RawImage>());
             // Destroying children while iterating is allowed here because Destroy is deferred to
             // the end of the frame.
-            foreach (var o in Crosshair.transform) UnityEngine.Object.Destroy(((Transform)o).gameObject);
+            foreach (Transform child in Crosshair.transform) UnityEngine.Object.Destroy(child.gameObject);
 
             CrosshairController crosshairController = Crosshair.GetComponent<CrosshairController>();
             // An empty array stops the controller from moving sprites that were destroyed above.
