@@ -118,7 +118,7 @@ namespace Auriel
             // Removed so the shot is not pulled back to its owner and simply flies straight until
             // its lifetime ends.
             UnityEngine.Object.DestroyImmediate(projectile.GetComponent<ProjectileDeployToOwner>());
-            ProjectileOverlapAttack newAttack = projectile.GetComponent<ProjectileOverlapAttack>();
+            ProjectileOverlapAttack overlapAttack = projectile.GetComponent<ProjectileOverlapAttack>();
             ProjectileController aurielController = projectile.GetComponent<ProjectileController>();
             aurielController.procCoefficient = 1f;
             aurielController.ghostPrefab = projectileGhost;
@@ -126,7 +126,7 @@ namespace Auriel
             aurielSimple.desiredForwardSpeed = 140f;
             // At 140 speed over 0.65 seconds the shot covers about 91 units.
             aurielSimple.lifetime = 0.65f;
-            newAttack.impactEffect = Load<GameObject>("RoR2/Base/FireballsOnHit/FireMeatBallExplosion.prefab");
+            overlapAttack.impactEffect = Load<GameObject>("RoR2/Base/FireballsOnHit/FireMeatBallExplosion.prefab");
 
             // Cloned after the first shot is fully set up, so it inherits the ghost, proc
             // coefficient and impact effect and changes only speed and lifetime.
