@@ -154,8 +154,8 @@ namespace Auriel
             crosshairController.spriteSpreadPositions = new CrosshairController.SpritePosition[0];
 
             // Create a new image for it
-            var crosshair = new GameObject("CrosshairImage", new Type[] { typeof(RectTransform)});
-            var rt = (RectTransform)crosshair.transform;
+            var crosshairImage = new GameObject("CrosshairImage", new Type[] { typeof(RectTransform)});
+            var rt = (RectTransform)crosshairImage.transform;
             rt.localPosition = new Vector2(0f, 0f);
 
 
@@ -164,10 +164,10 @@ namespace Auriel
             rt.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, Auriel.crosshairSize.Value);
 
             // Set its parent
-            crosshair.transform.SetParent(Crosshair.transform);
+            crosshairImage.transform.SetParent(Crosshair.transform);
 
             // Add image component
-            var image = crosshair.AddComponent<Image>();
+            var image = crosshairImage.AddComponent<Image>();
             // The sprite name must exist in the asset bundle, or the image shows no sprite.
             image.sprite = Auriel.MainAssetBundle.LoadAsset<Sprite>("crosshair");
         }
